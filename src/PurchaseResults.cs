@@ -67,5 +67,7 @@ public class PurchaseResults : MonoBehaviour {
 
     }
     public void Play_Purchase_Dialogue_Anim(){
+        Purhase_Dialogue.SetActive(true);
+        iTween.ScaleTo(Purchase_Dialogue_Anim.gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
     }
 }

@@ -108,11 +108,12 @@ namespace UnityEngine {
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) {
 			hit = new RaycastHit();
 			foreach (GameObject o in Host.objects) {
+				Collider collider = o.GetComponent<Collider>();
 				Vector3 p = o.transform.position, s = o.transform.localScale;
 				float distance = p.z - s.z / 2 - ray.origin.z;
-				if (o.activeSelf && o.GetComponent<Collider>() && Math.Abs(ray.origin.x - p.x) <= s.x / 2 && Math.Abs(ray.origin.y - p.y) <= s.y / 2 && distance >= 0 && distance <= maxDistance) {
+				if (o.activeSelf && collider && Math.Abs(ray.origin.x - p.x) <= s.x / 2 && Math.Abs(ray.origin.y - p.y) <= s.y / 2 && distance >= 0 && distance <= maxDistance) {
 					maxDistance = distance;
-					hit.collider = o.GetComponent<Collider>();
+					hit.collider = collider;
 				}
 			}
 			return hit.collider;

@@ -55,9 +55,12 @@ public class CarSelectionScene {
 	// Presses the mouse on the button on one frame and releases it on the next.
 	public void Click(string name) {
 		Input.mousePosition = cam.WorldToScreenPoint(buttons[name].transform.position);
-		Host.mouseHeld = true;
-		Host.Frame();
-		Host.mouseHeld = false;
+		Mouse(true);
+		Mouse(false);
+	}
+
+	public static void Mouse(bool held) {
+		Host.mouseHeld = held;
 		Host.Frame();
 	}
 

@@ -26,11 +26,6 @@ public class JobTests {
 		Host.Frame();
 	}
 
-	void Mouse(bool held) {
-		Host.mouseHeld = held;
-		Host.Frame();
-	}
-
 	void AssertPressed(Buttons button, bool pressed) {
 		Assert.Same(pressed ? texture2 : texture1, button.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal(pressed ? 0.5f : 1f, button.transform.localScale.x, 4);
@@ -42,17 +37,17 @@ public class JobTests {
 		GameObject clicked = null;
 		Buttons button = TexturedButton("next", o => clicked = o);
 		Input.mousePosition = scene.cam.WorldToScreenPoint(button.transform.position);
-		Mouse(true);
+		CarSelectionScene.Mouse(true);
 		AssertPressed(button, true);
-		Mouse(false);
+		CarSelectionScene.Mouse(false);
 		AssertPressed(button, false);
 		Assert.Same(button.gameObject, clicked);
 		Assert.Equal("Car2", scene.ShownCar());
 
 		clicked = null;
-		Mouse(true);
+		CarSelectionScene.Mouse(true);
 		Input.mousePosition = new Vector3();
-		Mouse(false);
+		CarSelectionScene.Mouse(false);
 		AssertPressed(button, false);
 		Assert.Null(clicked);
 	}
@@ -102,9 +97,9 @@ public class JobTests {
 		button.SetActive(true);
 		button.SetDisable(true);
 		Input.mousePosition = scene.cam.WorldToScreenPoint(button.transform.position);
-		Mouse(true);
+		CarSelectionScene.Mouse(true);
 		AssertPressed(button, false);
-		Mouse(false);
+		CarSelectionScene.Mouse(false);
 		Assert.Equal(1, clicks);
 
 		button.Selected();

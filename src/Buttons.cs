@@ -106,20 +106,17 @@ public class Buttons : MonoBehaviour {
 			}
 			else if(touch.phase == TouchPhase.Moved){
 
-				// Sliding off the button restores rest scale; sliding back shrinks it again
-				// because isTouchDown stays set.
+				// Sliding off the button restores rest scale and sprite; sliding back shrinks it
+				// again because isTouchDown stays set.
 				if(selected && !disabled){
-					if(Physics.Raycast(ray,out hit,100)){
-						if(selected == hit.collider.transform){
-							if(isTouchDown){
-								if(hasTexture)
-									render.sprite = texture2;
-							iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX,"y",py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
-						} else {
-							iTween.ScaleTo(gameObject, iTween.Hash("x", px,"y",py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
-						}
-						}
-						
+					if(isTouchDown && Physics.Raycast(ray,out hit,100) && selected == hit.collider.transform){
+						if(hasTexture)
+							render.sprite = texture2;
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX,"y",py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+					} else {
+						if(hasTexture)
+							render.sprite = texture1;
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px,"y",py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 					}
 				}
 			}
@@ -165,18 +162,14 @@ public class Buttons : MonoBehaviour {
 		}
 		if(Input.GetMouseButton(0)){
 				if(selected && !disabled){
-					if(Physics.Raycast(ray,out hit,100)){
-						if(selected == hit.collider.transform){
-							
-							if(isTouchDown){
-								if(hasTexture)
-									render.sprite = texture2;
-							iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX,"y",py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
-						} else {
-							iTween.ScaleTo(gameObject, iTween.Hash("x", px,"y",py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
-						}
-						}
-						
+					if(isTouchDown && Physics.Raycast(ray,out hit,100) && selected == hit.collider.transform){
+						if(hasTexture)
+							render.sprite = texture2;
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX,"y",py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+					} else {
+						if(hasTexture)
+							render.sprite = texture1;
+						iTween.ScaleTo(gameObject, iTween.Hash("x", px,"y",py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 					}
 				}
 			}

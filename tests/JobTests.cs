@@ -47,6 +47,8 @@ public class JobTests {
 		clicked = null;
 		CarSelectionScene.Mouse(true);
 		Input.mousePosition = new Vector3();
+		CarSelectionScene.Mouse(true);
+		AssertPressed(button, false);
 		CarSelectionScene.Mouse(false);
 		AssertPressed(button, false);
 		Assert.Null(clicked);
@@ -59,6 +61,9 @@ public class JobTests {
 		Application.platform = RuntimePlatform.Android;
 		Touch(button, TouchPhase.Began);
 		AssertPressed(button, true);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved } };
+		Host.Frame();
+		AssertPressed(button, false);
 		Touch(button, TouchPhase.Moved);
 		AssertPressed(button, true);
 		Touch(button, TouchPhase.Ended);

@@ -214,8 +214,8 @@ public class Buttons : MonoBehaviour {
 		 
 		// Factor is (DefaultScreenHeight / DefaultScreenWidth) * (width / height). With 480/800 on
 		// 1280x720 that is 0.6 * 1.778 = 1.067; on 800x480 it is 1.
-		float tsClassicX = sx* DefaultScreenHeight / DefaultScreenWidth * scn_width /scn_height;
-		float taClassicX = sy * DefaultScreenHeight / DefaultScreenWidth * scn_width /scn_height;
+		float scaledX = sx* DefaultScreenHeight / DefaultScreenWidth * scn_width /scn_height;
+		float scaledY = sy * DefaultScreenHeight / DefaultScreenWidth * scn_width /scn_height;
 		 
 		 
 		 
@@ -223,9 +223,9 @@ public class Buttons : MonoBehaviour {
 			// Without maintainAspectRation only x is stretched, so the sprite's proportions
 			// change.
 			if(!maintainAspectRation)	
-				transform.localScale = new Vector3(tsClassicX,transform.localScale.y,transform.localScale.z);
+				transform.localScale = new Vector3(scaledX,transform.localScale.y,transform.localScale.z);
 		     else
-				transform.localScale = new Vector3(tsClassicX,taClassicX,transform.localScale.z);	
+				transform.localScale = new Vector3(scaledX,scaledY,transform.localScale.z);	
 		   }
 		    
 		   
@@ -233,8 +233,8 @@ public class Buttons : MonoBehaviour {
      	
 			// X position scales by the same factor, so buttons keep their relative horizontal
 			// place on wider or narrower screens.
-			float doubleClassicPosX = transform.localPosition.x * DefaultScreenHeight / DefaultScreenWidth * scn_width /scn_height ;
-			transform.localPosition = new Vector3(doubleClassicPosX,transform.localPosition.y,transform.localPosition.z);
+			float scaledPosX = transform.localPosition.x * DefaultScreenHeight / DefaultScreenWidth * scn_width /scn_height ;
+			transform.localPosition = new Vector3(scaledPosX,transform.localPosition.y,transform.localPosition.z);
     	    
 	       }
 		

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-public class JobTests {
+public class CarSelectionSceneTests {
 	CarSelectionScene scene = new CarSelectionScene();
 	Sprite texture1 = new Sprite(), texture2 = new Sprite();
 
